@@ -30,9 +30,9 @@ namespace ColoredEmoji
 
             emojiDir = Path.Combine(Path.Combine(Path.GetDirectoryName(this.ConfigFolder()), "Plugins"), "Emoji");
 
-            this.Host.HookCommand("/loademoji", new RegisteredCommand(LoadEmoji));
-            this.Host.HookCommand("/unloademoji", new RegisteredCommand(UnloadEmoji));
-            this.Host.HookCommand("/printemoji", new RegisteredCommand(PrintEmoji));
+            this.Host.HookCommand("/loademoji", LoadEmoji);
+            this.Host.HookCommand("/unloademoji", UnloadEmoji);
+            this.Host.HookCommand("/printemoji", PrintEmoji);
         }
 
         private void LoadEmoji(RegisteredCommandArgs argument)
