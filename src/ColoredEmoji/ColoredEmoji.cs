@@ -60,7 +60,7 @@ namespace ColoredEmoji
                 }
             }
             argument.Window.ExecuteCommand(@"/setoption");
-            argument.Window.OutputText("Loaded " + cnt.ToString() + " emojis");
+            argument.Window.OutputText("Loaded " + cnt + " emojis");
         }
 
         private void UnloadEmoji(RegisteredCommandArgs argument)
@@ -87,7 +87,7 @@ namespace ColoredEmoji
                     }
                 }
             }
-            argument.Window.OutputText("Unloaded " + cnt.ToString() + " emojis");
+            argument.Window.OutputText("Unloaded " + cnt + " emojis");
             argument.Window.ExecuteCommand(@"/setoption");
         }
 
